@@ -5,6 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace TalleFen.Tests
@@ -25,6 +26,16 @@ namespace TalleFen.Tests
             Assert.Same(Play.Get<Texture2D>(player, "texRun"), Play.Get<Texture2D>(player, "_texture"));
             Assert.InRange(Play.Get<Int32>(player, "_currentFrame"), 1, 8);
             Assert.Equal(SpriteEffects.None, Play.Get<SpriteEffects>(player, "isInverse"));
+
+            // Held on, the run sheet's tenth frame, 9, plays before the cycle wraps to 0.
+            List<Int32> frames = new List<Int32>();
+            for (Int32 i = 0; i < 40; i++)
+            {
+                play.Step(1, Keys.Left);
+                frames.Add(Play.Get<Int32>(player, "_currentFrame"));
+            }
+            Assert.Contains(9, frames);
+            Assert.Contains(0, frames.SkipWhile(frame => frame != 9));
 
             play.Step(1, Keys.Right);
             Assert.Equal(SpriteEffects.FlipHorizontally, Play.Get<SpriteEffects>(player, "isInverse"));

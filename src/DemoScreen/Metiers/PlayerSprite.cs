@@ -116,9 +116,8 @@ namespace DemoScreen.Metiers
                 {
                     _timeSinceLastFrame -= _millesecondsPerFrame;
                     _currentFrame++;
-                    // Frame 9 is never shown: the cycle wraps to 0 on reaching it, so only frames
-                    // 0 to 8 play.
-                    if (_currentFrame == _MAXIMUMFRAME)
+                    // The cycle wraps to 0 after the last frame, 9, so all ten frames play.
+                    if (_currentFrame > _MAXIMUMFRAME)
                     {
                         _currentFrame = _MINIMUMFRAME;
                     }
