@@ -208,11 +208,11 @@ namespace Galnelor.Sim.Tp2.TalleFen.Screens
                     pointage += 10;
                 }
             }
-            foreach(EnnemiSprite enninemi in lesEnnemies.ToList())
+            foreach(EnnemiSprite ennemi in lesEnnemies.ToList())
             {
-                if (enninemi.HitBox.Intersects(player.HitBox))
+                if (ennemi.HitBox.Intersects(player.HitBox))
                 {
-                    lesEnnemies.Remove(enninemi);
+                    lesEnnemies.Remove(ennemi);
                     pointage -= 100;
                 }
             }
