@@ -112,14 +112,14 @@ namespace DemoScreen.Metiers
                 _speed = _initialSpeed * directionDeplacement; //les variablent sont minuscule (_initialSpeed et _speed) 
                 // ceux avec le "_" sont accessibles avec la class en tant qu'enfant
                 _timeSinceLastFrame += gameTime.ElapsedGameTime.Milliseconds;
-                if (_timeSinceLastFrame > _millesecondsPerFrame)
+                if (_timeSinceLastFrame > _millisecondsPerFrame)
                 {
-                    _timeSinceLastFrame -= _millesecondsPerFrame;
+                    _timeSinceLastFrame -= _millisecondsPerFrame;
                     _currentFrame++;
                     // The cycle wraps to 0 after the last frame, 9, so all ten frames play.
                     if (_currentFrame > _MAXIMUMFRAME)
                     {
-                        _currentFrame = _MINIMUMFRAME;
+                        _currentFrame = 0;
                     }
                 }
                 // Horizontal motion and wall handling only happen while Left or Right is held.

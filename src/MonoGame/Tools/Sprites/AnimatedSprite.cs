@@ -14,7 +14,7 @@ namespace MonoGame.Tools.Sprites
         protected Int32 _frameHeight;
         protected Int32 _currentFrame;
         protected Int32 _timeSinceLastFrame;
-        protected Int32 _millesecondsPerFrame;
+        protected Int32 _millisecondsPerFrame;
         private readonly Int32 _totalFrames;
 
         public AnimatedSprite(Texture2D texture, Int32 rows, Int32 columns, Vector2 position, Vector2 speed, Int32 totalFrames, Int32 millisecondsPerFrame) :
@@ -24,15 +24,15 @@ namespace MonoGame.Tools.Sprites
             _frameWidth = texture.Width / columns;
             _frameHeight = texture.Height / rows;
             _totalFrames = totalFrames;
-            _millesecondsPerFrame = millisecondsPerFrame;
+            _millisecondsPerFrame = millisecondsPerFrame;
         }
 
         public override void Update(GameTime gameTime, Rectangle clientBounds)
         {
             _timeSinceLastFrame += gameTime.ElapsedGameTime.Milliseconds;
-            if (_timeSinceLastFrame > _millesecondsPerFrame)
+            if (_timeSinceLastFrame > _millisecondsPerFrame)
             {
-                _timeSinceLastFrame -= _millesecondsPerFrame;
+                _timeSinceLastFrame -= _millisecondsPerFrame;
                 _currentFrame = (_currentFrame + 1) % _totalFrames;
             }
             base.Update(gameTime, clientBounds);
