@@ -52,7 +52,7 @@ namespace DemoScreen.Metiers
                 _texture = texIdle;
                 isMoving = false;
                 directionDeplacement = Vector2.Zero;
-                _currentFrame = 0;
+                _currentFrame = _MINIMUMFRAME;
             }
             else
             {
@@ -76,7 +76,7 @@ namespace DemoScreen.Metiers
                 // Any change in held keys restarts the run animation from frame 0.
                 if (currentState != previousState)
                 {
-                    _currentFrame = 0;
+                    _currentFrame = _MINIMUMFRAME;
                 }
             }
             
@@ -119,7 +119,7 @@ namespace DemoScreen.Metiers
                     // The cycle wraps to 0 after the last frame, 9, so all ten frames play.
                     if (_currentFrame > _MAXIMUMFRAME)
                     {
-                        _currentFrame = 0;
+                        _currentFrame = _MINIMUMFRAME;
                     }
                 }
                 // Horizontal motion and wall handling only happen while Left or Right is held.
